@@ -37,6 +37,8 @@ public class PlayerController : MonoBehaviour
     [Range(5, 20)] public float maxSpeed;
     // Buffer for horizontal movement from Input scripts
     float moveValue;
+    // Held value of the on-screen buttons, kept until MoveWithTouch(0)
+    float touchValue;
 
     [Tooltip("The layer to check if grounded against")]
     [SerializeField] private LayerMask ground;
@@ -51,7 +53,7 @@ public class PlayerController : MonoBehaviour
 
     public void MoveWithTouch(int moveVal)
     {
-        moveValue = moveVal;
+        touchValue = moveVal;
     }
 
     void Awake()
@@ -190,8 +192,9 @@ public class PlayerController : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Input is read every frame, so a MoveWithTouch value lasts only until the next Update.
+        // A held key wins; without one, the held on-screen button's value is used.
         moveValue = controls.Player.Move.ReadValue<float>();
+        if (moveValue == 0) moveValue = touchValue;
 
         if (moveValue != 0 && controllable == true)
         {
