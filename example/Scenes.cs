@@ -71,7 +71,7 @@ public static class Scenes
             .Set("continueButton", Make("ContinueButton", 0, 0, menu.transform))
             .Set("optionsMenu", OptionsMenu(menu.transform));
         Objects["ContinueButton"].SetActive(false);
-        GameObject piece = Make("MenuGeo", 4, 0);
+        GameObject piece = Make("MenuGeo", 4, 0, tag: "MenuGeo");
         piece.AddComponent<LinearMovementScript>().Set("xSpeed", -2);
         piece.AddComponent<MenuGeoController>().Set("posToSpawn", 0).Set("posToDestroy", -4).Set("length", 8).geo = piece;
         Make("Mover", 0, 3).AddComponent<MoveLinear>();

@@ -1,4 +1,4 @@
-// What every test shares: a fresh start with no keys held and no save, and ways to drive the frames.
+// What every test shares: a fresh start on the main menu with no keys held and no save, and ways to drive the frames.
 using System;
 using UnityEngine;
 using UnityEngine.InputSystem;
@@ -13,7 +13,9 @@ public abstract class Play
     {
         foreach (string key in new[] { "a", "d", "space", "leftArrow", "rightArrow" }) Keyboard.current.Release(key);
         PlayerPrefs.DeleteKey("CurrentLevel");
+        // A frame on the main menu ends what the last test left, such as its level music.
         Scenes.Load(0);
+        Engine.Run(Time.deltaTime);
     }
 
     protected static GameObject O(string name) => Scenes.Objects[name];
