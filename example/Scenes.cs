@@ -13,6 +13,8 @@ public static class Scenes
     // Assets shared by the scenes.
     public static readonly AudioMixer Mixer = new AudioMixer();
     public static readonly Material Sky = new Material { name = "Sky" };
+    // The layer that the player stands on.
+    const int Ground = 8;
 
     static Scenes()
     {
@@ -81,7 +83,7 @@ public static class Scenes
     static GameObject Level()
     {
         Objects.Clear();
-        Box(Make("Ground", 10, -0.5f), 60, 1);
+        Box(Make("Ground", 10, -0.5f), 60, 1).layer = Ground;
         Make("StartLevel", 0, 0.5f, tag: "StartLevel");
         GameObject player = Make("Player", 0, 0.5f, tag: "Player");
         player.AddComponent<Rigidbody>();
@@ -93,7 +95,8 @@ public static class Scenes
         boximon.AddComponent<ParticleSystem>();
         Transform[] feet = { Make("FootLeft", -0.4f, -0.6f, player.transform).transform, Make("FootRight", 0.4f, -0.6f, player.transform).transform };
         PlayerController controller = player.AddComponent<PlayerController>().Set("jumpSound", Clip("Jump", 0.3f))
-            .Set("walkSound", Clip("Walk", 1)).Set("victorySound", Clip("Victory", 2)).Set("boxObject", boximon).Set("groundCheckTransformList", feet);
+            .Set("walkSound", Clip("Walk", 1)).Set("victorySound", Clip("Victory", 2)).Set("boxObject", boximon).Set("groundCheckTransformList", feet)
+            .Set("ground", new LayerMask { value = 1 << Ground });
         controller.acceleration = 100;
         controller.jumpSpeed = 12;
         controller.maxSpeed = 8;
@@ -124,6 +127,7 @@ public static class Scenes
         hazard.AddComponent<AudioSource>();
         hazard.AddComponent<HazardControllerScript>().Set("deathSFX", Clip("Death", 0.5f)).Set("particleObject", Objects["DeathParticles"]);
         GameObject platform = Box(Make("Platform", 30, 1), 3, 0.5f);
+        platform.layer = Ground;
         platform.AddComponent<Rigidbody>().isKinematic = true;
         platform.AddComponent<MovePlatformScript>().Set("pos1", Make("PlatformTop", 30, 4).transform)
             .Set("pos2", Make("PlatformBottom", 30, 1).transform).speed = 5;

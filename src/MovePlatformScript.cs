@@ -60,14 +60,15 @@ public class MovePlatformScript : MonoBehaviour
         YieldInstruction waitTime = new WaitForSeconds(updateRate);
 
 
-        // Each tick moves speed times 0.01: speed 10 gives 0.1 units per step, and the leg ends
-        // within 0.05 of the destination.
+        // Each tick moves speed times 0.01, or the rest of the way when that is shorter: speed 10
+        // gives 0.1 units per step, and the leg ends within 0.05 of the destination.
         while (Vector3.Distance(transform.position, currentDestination.position) > 0.05f)
         {
             // Store new position as unit vector to make sure speed is the same, no matter how far the new position is
             Vector3 difference = Vector3.Normalize(currentDestination.position - transform.position);
             // Store offset to eventually do a rigidbody.moveposition
-            m_Offset.Set(difference.x * speed * updateRate, difference.y * speed * updateRate, difference.z * speed * updateRate);
+            float step = Mathf.Min(speed * updateRate, Vector3.Distance(transform.position, currentDestination.position));
+            m_Offset.Set(difference.x * step, difference.y * step, difference.z * step);
             // Change position using rigidbody for better collision detection to keep moving platform at fairly high speed
             m_rigidBody.MovePosition(transform.position + m_Offset);
             // Wait for update rate to apply everything

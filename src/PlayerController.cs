@@ -85,11 +85,11 @@ public class PlayerController : MonoBehaviour
 
     bool IsGrounded()
     {
-        // The loop variable hides the component's transform, hence gameObject.transform; any
-        // collider between body and probe counts as ground.
+        // The loop variable hides the component's transform, hence gameObject.transform; only a
+        // collider on the ground layer between body and probe counts as ground.
         foreach(Transform transform in groundCheckTransformList)
         {
-            if (Physics.Linecast(gameObject.transform.position, transform.position))
+            if (Physics.Linecast(gameObject.transform.position, transform.position, ground))
             {
                 return true;
             }
@@ -244,7 +244,7 @@ public class PlayerController : MonoBehaviour
             animator.SetBool("InAir", false);
 
             // Dust starts only while grounded, moving and not yet within 0.1 of maxSpeed.
-            if (!Utilities.Approx(rb.velocity.x, maxSpeed, 0.1f) && !particles.isPlaying)
+            if (!Utilities.Approx(Mathf.Abs(rb.velocity.x), maxSpeed, 0.1f) && !particles.isPlaying)
             {
                 particles.Play();
             }
@@ -295,6 +295,11 @@ public class PlayerController : MonoBehaviour
             // Without input, x velocity keeps 80% per physics step: 10 → 8 → 6.4.
             rb.velocity = new Vector3(rb.velocity.x * 0.8f, rb.velocity.y, 0f);
         }
+    }
+
+    private void OnEnable()
+    {
+        controls.Enable();
     }
 
     private void OnDisable()

@@ -102,5 +102,7 @@ namespace UnityEngine
         public static float Abs(float f) => Math.Abs(f);
 
         public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
+
+        public static float Min(float a, float b) => Math.Min(a, b);
     }
 }

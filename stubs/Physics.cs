@@ -64,13 +64,14 @@ namespace UnityEngine
 
         static bool Holds(Vector3 min, Vector3 max, Vector3 point) => Enumerable.Range(0, 3).All(i => point[i] >= min[i] && point[i] <= max[i]);
 
-        // True when the segment crosses an active collider, triggers included, other than one holding start.
-        public static bool Linecast(Vector3 start, Vector3 end)
+        // True when the segment crosses an active collider on a layer of layerMask, triggers included,
+        // other than one holding start.
+        public static bool Linecast(Vector3 start, Vector3 end, int layerMask)
         {
             foreach (BoxCollider collider in Active<BoxCollider>())
             {
                 collider.Bounds(out Vector3 min, out Vector3 max);
-                if (Holds(min, max, start)) continue;
+                if ((layerMask & 1 << collider.gameObject.layer) == 0 || Holds(min, max, start)) continue;
                 float enter = 0, leave = 1;
                 for (int i = 0; i < 3 && enter <= leave; i++)
                 {

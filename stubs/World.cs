@@ -22,8 +22,12 @@ namespace UnityEngine
         public RangeAttribute(float min, float max) { }
     }
 
+    // A bit for each layer that it selects.
     public struct LayerMask
     {
+        public int value { get; set; }
+
+        public static implicit operator int(LayerMask mask) => mask.value;
     }
 
     public enum RuntimePlatform { OSXPlayer, WindowsPlayer, LinuxPlayer, Android }

@@ -32,6 +32,11 @@ public class PlayerTests : Play
         Hold("leftArrow", 0.5f);
         Assert.True(body.velocity.x < 0);
         Assert.Equal(-1, player.transform.localScale.x);
+        // The keys work again once the player is disabled and enabled.
+        player.SetActive(false);
+        player.SetActive(true);
+        Hold("d", 0.5f);
+        Assert.True(body.velocity.x > 0);
     }
 
     [Fact]
@@ -52,7 +57,14 @@ public class PlayerTests : Play
         GameObject player = Level1();
         Rigidbody body = player.GetComponent<Rigidbody>();
         Hold("space", 0.2f);
+        Engine.Run(0.02f);
         float rising = body.velocity.y;
+        Hold("space", 0.02f);
+        Assert.True(body.velocity.y < rising);
+        // A trigger that isn't ground, such as the hint's, under the feet is still the air.
+        player.transform.position = new Vector3(4, 4.3f, 0);
+        Engine.Run(0.02f);
+        rising = body.velocity.y;
         Hold("space", 0.02f);
         Assert.True(body.velocity.y < rising);
         Engine.Run(1);
@@ -170,6 +182,10 @@ public class PlayerTests : Play
         Assert.InRange(player.transform.position.y - platform.position.y, 0.65f, 0.8f);
         Assert.Equal(0.5f, Pause(), 1);
         Assert.True(platform.position.y < 3.99f);
+        // A speed above 10 steps further than the end's tolerance and still stops there.
+        Of<MovePlatformScript>("Platform").speed = 14;
+        Assert.Equal(0.5f, Pause(), 1);
+        Assert.Equal(0.5f, Pause(), 1);
     }
 
     [Fact]
