@@ -11,8 +11,8 @@ public class HazardControllerScript : MonoBehaviour
     GameObject player;
     // Store start position for obvious purposes
     Vector3 startPosition;
-    // The start rotation of the player that will be reassigned
-    Vector3 startRotation = new Vector3(1, 1, 1);
+    // The start scale of the player that will be reassigned
+    Vector3 startScale = new Vector3(1, 1, 1);
     // Store the audio source component
     AudioSource m_audioSource;
     // Death sound effect
@@ -67,7 +67,7 @@ public class HazardControllerScript : MonoBehaviour
             // Store the player reference
             player = collision.gameObject;
             // Turn off the sphere so the player doesn't stay visible after respawning
-            player.gameObject.transform.GetChild(0).gameObject.SetActive(false);
+            player.transform.GetChild(0).gameObject.SetActive(false);
             // Disable the player from controlling the player temporarily
             player.GetComponent<PlayerController>().Controllable = false;
             // Invoke the SpawnPlayer function after short delay; 
@@ -81,13 +81,13 @@ public class HazardControllerScript : MonoBehaviour
     {
         // Player stays null until the first collision. Each hit schedules its own respawn, so
         // several hits within the second respawn several times. Scale is reset to the (1,1,1) held
-        // in startRotation.
+        // in startScale.
         if (player != null)
         {
             // Set the player position to the start position
             player.transform.position = startPosition;
             // Set initial player vaklues
-            player.transform.localScale = startRotation;
+            player.transform.localScale = startScale;
             // Activate the visual sphere again
             player.transform.GetChild(0).gameObject.SetActive(true);
             // Enable the player to control the player again
