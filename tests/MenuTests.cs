@@ -1,4 +1,4 @@
-// Jobs 11 to 14 and 20: menus, options, music and scene loading.
+// Menus, options, music and scene loading.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;

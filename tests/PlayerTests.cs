@@ -1,4 +1,4 @@
-// Jobs 1 to 10: the player and the level, in the example's Level1.
+// The player and the level, in the example's Level1.
 using UnityEngine;
 using UnityEngine.InputSystem;
 using UnityEngine.SceneManagement;

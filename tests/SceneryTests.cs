@@ -1,4 +1,4 @@
-// Jobs 15 to 19: menu background, skybox, screen placement, platform switch and the phone number check.
+// Menu background, skybox, screen placement, platform switch and the phone number check.
 using System.Collections.Generic;
 using TMPro;
 using UnityEngine;
